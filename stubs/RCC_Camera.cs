@@ -7,7 +7,7 @@ public class RCC_Camera : MonoBehaviour
 {
     public static RCC_Camera mInstance;
     public Camera cam;
-    public float distance = 8, height = 3;
+    const float distance = 8, height = 3;
 
     GameObject playerCar;
 
