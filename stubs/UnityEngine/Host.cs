@@ -61,7 +61,7 @@ namespace UnityEngine
         {
             Wake(objects);
             foreach (var script in Scripts(objects))
-                if (script.gameObject.activeInHierarchy && script.enabled && awoken.Contains(script) && started.Add(script))
+                if (script.gameObject.activeInHierarchy && script.enabled && started.Add(script))
                     Call(script, "Start");
         }
 
