@@ -105,7 +105,7 @@ public class OpponentController : MonoBehaviour
 	void InstantiateOpponent(int index){
 		// The int overload of Random.Range excludes its upper bound. Each level places five cars,
 		// so the parent needs at least five spots for every call to find a valid index.
-		int temp = Random.Range(0,mOpponentPositions.Count-1);
+		int temp = Random.Range(0,mOpponentPositions.Count);
 		GameObject mTempCar = Instantiate(mOpponents[index],mOpponentPositions[temp],Quaternion.identity);
 		mOpponentPositions.RemoveAt(temp);
 		// ChaseManager tracks every vehicle, and PlayerController adds the player car to the same

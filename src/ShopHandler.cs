@@ -15,7 +15,8 @@ public class ShopHandler : MonoBehaviour {
   
     /// <summary>
     /// Remembers the first active panel among home, garage, options and level choice, hides it and
-    /// shows Target. If none is active, TargetGUI keeps its earlier value.
+    /// shows Target. If none is active, TargetGUI keeps its earlier value, and with none recorded
+    /// nothing is hidden.
     /// </summary>
     public void OpenShop(GameObject Target ){
         TargetCurrency = Target;
@@ -41,7 +42,8 @@ public class ShopHandler : MonoBehaviour {
             TargetGUI = ChooseLevelGUI;
             
         }
-        TargetGUI.SetActive(false);
+        if (TargetGUI)
+            TargetGUI.SetActive(false);
         TargetCurrency.SetActive(true);
     }
 

@@ -114,7 +114,10 @@ public class GameTests
     {
         Load(0);
         var shop = Find("ShopHandler").GetComponent<ShopHandler>();
-        shop.CoinsPopup.SetActive(true);
+        Find("Home").SetActive(false);
+        shop.OpenShop(shop.CoinsPopup);
+        Assert.True(shop.CoinsPopup.activeSelf);
+        Find("Home").SetActive(true);
         shop.CloseShop();
         Assert.False(shop.CoinsPopup.activeSelf);
         Press("Coins");
