@@ -24,9 +24,9 @@ public class OpponentController : MonoBehaviour
 		}
 		// CurrentLevel is the zero-based index written by LevelSelectionManager.ChooseLevel.
 		CurrentLevel = PlayerPrefs.GetInt("CurrentLevel",0);
-		SelectOppopnents();
+		SelectOpponents();
 	}
-	void SelectOppopnents(){
+	void SelectOpponents(){
     // Case n calls Level(n+1), so stored level 0 plays Level1. A stored level above 19 reaches the
     // default case and spawns no opponents.
     switch(CurrentLevel)
