@@ -97,14 +97,14 @@ public class VehicleSelectionManager : MonoBehaviour
         mVehicleNameObj.text = mVehicleName[currentIndex];
         if (mParent)
         {
-            currentItem = Instantiate(mVehicles[target], mVehicles[target].transform.localPosition, mParent.transform.localRotation) as GameObject;
+            currentItem = Instantiate(mVehicles[target], mVehicles[target].transform.localPosition, mParent.transform.localRotation);
             currentItem.transform.parent = mParent.transform;
             // After parenting, a zero local position places the car at mParent's origin.
             currentItem.transform.localPosition = Vector3.zero;
         }
         else
         {
-            currentItem = Instantiate(mVehicles[target], mVehicles[target].transform.localPosition, mVehicles[target].transform.localRotation) as GameObject;
+            currentItem = Instantiate(mVehicles[target], mVehicles[target].transform.localPosition, mVehicles[target].transform.localRotation);
         }
 
         CheckItemPurchasesStatus();
