@@ -41,7 +41,7 @@ public class AutoRotate : MonoBehaviour
 			}
 			if(t.phase == TouchPhase.Ended){
 				secondPressPos = new Vector2(t.position.x, t.position.y);
-				currentSwipe = new Vector3(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+				currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
 				
 				// The speed comes from swipe length in pixels. A 300-pixel swipe gives 40 degrees
 				// per second. Because magnitude is never negative, only a left swipe reverses the
