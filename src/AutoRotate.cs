@@ -72,8 +72,6 @@ public class AutoRotate : MonoBehaviour
 				if(currentSwipe.x > 0 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f){
 					if(ySpeed <= 0){
 						ySpeed=-ySpeed;
-					}else{
-						ySpeed=ySpeed;
 					}
 				}
 
