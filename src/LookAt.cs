@@ -14,9 +14,7 @@ public class LookAt : MonoBehaviour
             target = RCC_Camera.mInstance.cam.gameObject;
         else
         {
-            Vector3 targetpos = target.transform.position;
-
-            transform.LookAt(targetpos);
+            transform.LookAt(target.transform.position);
         }
 	}
 }
