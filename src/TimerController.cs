@@ -29,7 +29,7 @@ public class TimerController : MonoBehaviour
     {
         if (canRunTimer)
         {
-            mTimer -= Time.deltaTime * 1;
+            mTimer -= Time.deltaTime;
 
             // The time is clamped to zero and the timer stops, so the outcome fires only once.
             // Running out counts as victory in survival mode and as failure otherwise.
