@@ -105,12 +105,12 @@ public class OpponentController : MonoBehaviour
 	void InstantiateOpponent(int index){
 		// The int overload of Random.Range excludes its upper bound. Each level places five cars,
 		// so the parent needs at least five spots for every call to find a valid index.
-		int temp = Random.Range(0,mOpponentPositions.Count);
-		GameObject mTempCar = Instantiate(mOpponents[index],mOpponentPositions[temp],Quaternion.identity);
-		mOpponentPositions.RemoveAt(temp);
+		int spotIndex = Random.Range(0,mOpponentPositions.Count);
+		GameObject mOpponentCar = Instantiate(mOpponents[index],mOpponentPositions[spotIndex],Quaternion.identity);
+		mOpponentPositions.RemoveAt(spotIndex);
 		// ChaseManager tracks every vehicle, and PlayerController adds the player car to the same
 		// list.
-		ChaseManager.mInstance.mAllVehicles.Add(mTempCar.transform);
+		ChaseManager.mInstance.mAllVehicles.Add(mOpponentCar.transform);
 	}
 	/// <summary>
 	/// Each level spawns five cars from two neighbouring prefab indices. Later levels shift toward
